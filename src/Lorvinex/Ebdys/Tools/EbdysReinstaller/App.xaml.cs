@@ -1,0 +1,6 @@
+namespace Lorvinex.Ebdys.Tools.EbdysReinstaller
+{
+    public partial class App
+    {
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace Wunder.ClickOnceUninstaller
+{
+    /// <summary>
+    /// Deletes the application's Start menu shortcut, and its folder when nothing else is left in it.
+    /// </summary>
+    public class RemoveStartMenuEntry : IUninstallStep
+    {
+        private readonly UninstallInfo _uninstallInfo;
+        private string _folder;
+        private string _shortcut;
+
+        public RemoveStartMenuEntry(UninstallInfo uninstallInfo)
+        {
+            _uninstallInfo = uninstallInfo;
+        }
+
+        public void Prepare(List<string> componentsToRemove)
+        {
+            // Empty where the system has no Start menu, as under Mono.
+            string programs = Environment.GetFolderPath(Environment.SpecialFolder.Programs);
+            if (programs == "" || _uninstallInfo.ShortcutFolderName == null || _uninstallInfo.ShortcutFileName == null)
+                return;
+            _folder = Path.Combine(programs, _uninstallInfo.ShortcutFolderName);
+            _shortcut = Path.Combine(_folder, _uninstallInfo.ShortcutFileName + ".appref-ms");
+        }
+
+        public void PrintDebugInformation()
+        {
+            if (_shortcut != null && File.Exists(_shortcut))
+                Console.WriteLine("Delete shortcut {0}", _shortcut);
+        }
+
+        public void Execute()
+        {
+            if (_shortcut == null || !File.Exists(_shortcut))
+                return;
+            File.Delete(_shortcut);
+            if (!Directory.EnumerateFileSystemEntries(_folder).Any())
+                Directory.Delete(_folder);
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}
