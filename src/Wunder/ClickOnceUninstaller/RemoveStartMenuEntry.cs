@@ -25,19 +25,23 @@ namespace Wunder.ClickOnceUninstaller
             string programs = Environment.GetFolderPath(Environment.SpecialFolder.Programs);
             if (programs == "" || _uninstallInfo.ShortcutFolderName == null || _uninstallInfo.ShortcutFileName == null)
                 return;
-            _folder = Path.Combine(programs, _uninstallInfo.ShortcutFolderName);
-            _shortcut = Path.Combine(_folder, _uninstallInfo.ShortcutFileName + ".appref-ms");
+            string folder = Path.Combine(programs, _uninstallInfo.ShortcutFolderName);
+            string shortcut = Path.Combine(folder, _uninstallInfo.ShortcutFileName + ".appref-ms");
+            if (!File.Exists(shortcut))
+                return;
+            _folder = folder;
+            _shortcut = shortcut;
         }
 
         public void PrintDebugInformation()
         {
-            if (_shortcut != null && File.Exists(_shortcut))
+            if (_shortcut != null)
                 Console.WriteLine("Delete shortcut {0}", _shortcut);
         }
 
         public void Execute()
         {
-            if (_shortcut == null || !File.Exists(_shortcut))
+            if (_shortcut == null)
                 return;
             File.Delete(_shortcut);
             if (!Directory.EnumerateFileSystemEntries(_folder).Any())
