@@ -20,7 +20,7 @@ namespace Lorvinex.Ebdys.Tools.EbdysReinstaller
             // and GetManifestResourceStream then finds nothing.
             string resourceName = "Lorvinex.Ebdys.Tools.EbdysReinstaller.institution.txt";
 
-            LinkVersion.DisplayName = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
+            LinkVersion.DisplayName = asm.GetName().Version.ToString();
             // If the resource is missing the stream is null and the StreamReader constructor
             // throws, so the window fails to open rather than starting with no site.
             using (System.IO.Stream stream = asm.GetManifestResourceStream(resourceName))
