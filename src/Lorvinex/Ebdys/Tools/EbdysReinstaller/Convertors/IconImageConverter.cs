@@ -10,11 +10,7 @@ namespace Lorvinex.Ebdys.Tools.EbdysReinstaller.Convertors
         {
             // A message with no Icon produces no image instead of a broken URI.
             if (value != null)
-            {
-                String resource = value.ToString();
-                BitmapImage image = new BitmapImage(new Uri(String.Format("pack://application:,,,/Assets/{0}.png", resource), UriKind.Absolute));
-                return image;
-            }
+                return new BitmapImage(new Uri(String.Format("pack://application:,,,/Assets/{0}.png", value), UriKind.Absolute));
             return null;
         }
         /// <summary>
