@@ -38,12 +38,11 @@ namespace Lorvinex.Ebdys.Tools.EbdysReinstaller.Pages
             // anything; the match is on the exact process name with no extension.
             if (System.Diagnostics.Process.GetProcesses().FirstOrDefault(x => x.ProcessName == "Lorvinex.Ebdys.Client.Host") != null)
             {
-                Message uninstallationMessage = new Message
+                Uninstaller.Messages.Add(new Message
                 {
                     Content = "Çalışan bir EBYS uygulaması bulundu, lütfen önce uygulamayı sonlandırın.",
                     Icon = "error"
-                };
-                Uninstaller.Messages.Add(uninstallationMessage);
+                });
                 return;
             }
 
